@@ -1,0 +1,6 @@
+public static class Player
+{
+	public static void Main()
+	{
+	}
+}
