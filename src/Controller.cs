@@ -38,15 +38,14 @@ public class Controller : MonoBehaviour {
 	//Returning a random land-prefab(with a random rotation)
 	public GameObject RandomGetter{
 		// Picks one of the first eight prefabs. Index 0 is never rotated; the others get one of
-		// the first five angles, 0 to 240 degrees, because Random.Range with ints excludes its
-		// upper bound, so 300 is never chosen.
+		// the six angles, 0 to 300 degrees (Random.Range with ints excludes its upper bound).
 		get{
 			GameObject tmp = null;
 			float[] ref_vec = new float[]{ 0, 60, 120, 180, 240, 300 };
 			int num = Random.Range (0, 8);
 			tmp = Instantiate (Prefabs [num]);
 			if (num != 0) {
-				int re_vec_num = Random.Range (0, 5);
+				int re_vec_num = Random.Range (0, 6);
 				tmp.transform.localRotation = Quaternion.Euler (new Vector3 (0, 0, ref_vec [re_vec_num]));
 			}
 			tmp.transform.SetParent (transform);

@@ -81,5 +81,13 @@ public class MyClass : MonoBehaviour {
 
 	public static void AdJustUILayoutOnIPhoneX (RectTransform outline , bool onlyBottom = false)
 	{
+		//竖屏iPhone X: 屏幕像素换算成画布单位
+		if(Screen.width == IPHONE_X_SCREEN_HEIGHT && Screen.height == IPHONE_X_SCREEN_WIDTH){
+			float scale = SCREEN_DESIGN_HEIGHT / (float)Screen.width;
+			if(!onlyBottom){
+				outline.offsetMax = new Vector2(outline.offsetMax.x, -IPHONE_X_TOP_DANGER_HEIGHT * scale);
+			}
+			outline.offsetMin = new Vector2(outline.offsetMin.x, IPHONE_X_BOTTOM_DANGER_HEIGHT * scale);
+		}
 	}
 }
