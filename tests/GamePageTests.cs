@@ -199,7 +199,7 @@ public class GamePageTests : Play
 	}
 
 	[Fact]
-	public void TitlesAdvanceOneStepAFrameAndASavedFlagKeepsLowerOnesQuiet()
+	public void TitlesAdvanceOneStepAtATimeAndASavedFlagKeepsLowerOnesQuiet()
 	{
 		PlayerPrefs.SetInt("Score", 3500);
 		Game();

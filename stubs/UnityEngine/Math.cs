@@ -31,9 +31,6 @@ namespace UnityEngine {
 		public static implicit operator Vector2(Vector3 v){
 			return new Vector2 (v.x, v.y);
 		}
-		public override string ToString(){
-			return "(" + x + ", " + y + ", " + z + ")";
-		}
 	}
 
 	public struct Vector2 {

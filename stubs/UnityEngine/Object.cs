@@ -168,7 +168,7 @@ namespace UnityEngine {
 		Transform parentValue;
 		internal List<Transform> children = new List<Transform> ();
 
-		public Transform parent { get { return parentValue; } set { SetParent (value); } }
+		public Transform parent { get { return parentValue; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index){
 			return children [index];
