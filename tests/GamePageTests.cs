@@ -125,10 +125,9 @@ public class GamePageTests : Play
 	public void FullLineInEachDirectionIsClearedAndScored(string line, int row, int col)
 	{
 		Game();
-		Occupy((r, c) => In(line, r, c));
+		Occupy((r, c) => In(line, r, c) && !(r == row && c == col));
 		Pieces("One");
-		PlayerPrefs.SetInt("IsOccupied" + row + col, 0);
-		Reopen();
+		Assert.False(Reopen().lm.IsSomeRowOrColFilled());
 		Do("drag 0 " + row + " " + col);
 		Assert.Equal("...../....../......./......../........./......../......./....../.....", Board());
 		Assert.Equal((81, 0), (PlayerPrefs.GetInt("Score"), PlayerPrefs.GetInt("IsOccupied" + row + col)));
