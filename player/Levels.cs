@@ -67,10 +67,6 @@ public static class Levels
 		Panels.Add(go);
 		return go;
 	}
-	static T Add<T>(GameObject go) where T : Component, new()
-	{
-		return go.AddComponent<T>();
-	}
 	// Every Sprite field of the component gets a blank sprite named prefix + field.
 	static void Sprites(object target, string prefix = "")
 	{
@@ -83,13 +79,13 @@ public static class Levels
 	{
 		Panels.Clear();
 		var camera = new GameObject("Main Camera");
-		Add<Camera>(camera);
-		Add<AudioSource>(camera);
+		camera.AddComponent<Camera>();
+		camera.AddComponent<AudioSource>();
 		return new GameObject("Canvas").transform;
 	}
 	static ChineseSprites Chinese(Transform parent)
 	{
-		var cs = Add<ChineseSprites>(Go("CS", parent));
+		var cs = Go("CS", parent).AddComponent<ChineseSprites>();
 		Sprites(cs, "CS.");
 		return cs;
 	}
@@ -97,16 +93,16 @@ public static class Levels
 	static void FirstPage()
 	{
 		var canvas = Scene();
-		var e = Add<FirstPageEvents>(canvas.gameObject);
+		var e = canvas.gameObject.AddComponent<FirstPageEvents>();
 		Sprites(e);
 		e.outLine = (RectTransform)Go("outline", canvas).transform;
 		e.MusicPlayer = new GameObject("MusicPlayer");
-		Add<AudioSource>(e.MusicPlayer).clip = new AudioClip { name = "music" };
+		e.MusicPlayer.AddComponent<AudioSource>().clip = new AudioClip { name = "music" };
 		e.ZheZhao = Panel(Go("ZheZhao", canvas));
 		e.SJK = Go("SJK", e.ZheZhao.transform);
 		e.zz = Go("zz", e.ZheZhao.transform);
-		Add<Animator>(e.SJK);
-		Add<Animator>(e.zz);
+		e.SJK.AddComponent<Animator>();
+		e.zz.AddComponent<Animator>();
 		Btn("bg", e.ZheZhao.transform, e.OnBg_BtnClicked);
 		e.HTP = Panel(Go("HTP", canvas));
 		Btn("htpimage", e.HTP.transform, e.OnHtpImageClicked);
@@ -129,14 +125,14 @@ public static class Levels
 		e.rate = Btn("rate", canvas, e.OnRateBtnClicked);
 		Btn("achievement", canvas, e.OnAchievementBtnClicked);
 		var logo = Img("logo", canvas);
-		Add<ColorSprit>(logo.gameObject).image = logo;
+		logo.gameObject.AddComponent<ColorSprit>().image = logo;
 	}
 
 	static void GamePage()
 	{
 		var canvas = Scene();
-		var lm = Add<LandManager>(canvas.gameObject);
-		var c = Add<Controller>(canvas.gameObject);
+		var lm = canvas.gameObject.AddComponent<LandManager>();
+		var c = canvas.gameObject.AddComponent<Controller>();
 		c.lm = lm;
 		Sprites(c);
 		c.outline = (RectTransform)Go("outline", canvas).transform;
@@ -149,8 +145,8 @@ public static class Levels
 			{
 				var cell = Img("cell", canvas, (col - (length - 1) / 2f) * 60, 160 + (4 - r) * 52);
 				cell.sprite = c.OriginalSprite;
-				Add<CircleCollider2D>(cell.gameObject).radius = 27;
-				Add<Animator>(cell.gameObject).enabled = false;
+				cell.gameObject.AddComponent<CircleCollider2D>().radius = 27;
+				cell.gameObject.AddComponent<Animator>().enabled = false;
 				Cells[r][col] = cell.gameObject;
 			}
 		}
@@ -166,11 +162,11 @@ public static class Levels
 		c.yes = Btn("yes", c.RSBG.transform, c.OnYesBtnClicked);
 		c.no = Btn("no", c.RSBG.transform, c.OnNoBtnClicked);
 		c.FlyingScore = Go("FlyingScore", canvas);
-		Add<Text>(c.FlyingScore);
-		Add<Animator>(c.FlyingScore);
+		c.FlyingScore.AddComponent<Text>();
+		c.FlyingScore.AddComponent<Animator>();
 		c.FlyingScore.SetActive(false);
 		c.bg = Panel(Go("bg", canvas));
-		c.AS = Add<AudioSource>(canvas.gameObject);
+		c.AS = canvas.gameObject.AddComponent<AudioSource>();
 		c.AC = new[] { "combo1", "combo2", "combo3", "pickup", "putdown", "gameover", "achievement" }
 			.Select(n => new AudioClip { name = n }).ToArray();
 		c.UpPoint = Go("UpPoint", canvas, 0, 150);
@@ -180,8 +176,8 @@ public static class Levels
 		c.ywng = Img("ywng", canvas);
 		var panel = Panel(Go("NewAchievement", canvas));
 		c.ygna = Img("ygna", panel.transform);
-		Add<Animator>(Go("light", c.ygna.transform)).gameObject.SetActive(false);
-		Add<Animator>(Go("title", c.ygna.transform)).gameObject.SetActive(false);
+		Go("light", c.ygna.transform).AddComponent<Animator>().gameObject.SetActive(false);
+		Go("title", c.ygna.transform).AddComponent<Animator>().gameObject.SetActive(false);
 		Btn("close", panel.transform, c.OnCloseBtnClicked);
 		c.na = Img("na", panel.transform);
 		c.na.gameObject.SetActive(false);
@@ -194,12 +190,12 @@ public static class Levels
 	static GameObject Piece(string name, int[] ab, Controller c)
 	{
 		var root = new GameObject(name);
-		var boss = Add<LandSearcher>(root);
+		var boss = root.AddComponent<LandSearcher>();
 		boss.Boss = true;
 		boss.IsOne = ab.Length == 2;
 		boss.originalSprite = c.OriginalSprite;
 		var check = new GameObject(name + "Check");
-		var cf = Add<CheckFailure>(check);
+		var cf = check.AddComponent<CheckFailure>();
 		cf.children = new Transform[ab.Length / 2];
 		for (int i = 0; i < ab.Length; i += 2)
 		{
@@ -207,13 +203,13 @@ public static class Levels
 			var cell = Img("cell", root.transform, x, y);
 			cell.sprite = c.LandDownSprite;
 			cell.transform.localScale = new Vector3(0.5f, 0.5f, 1);
-			Add<LandSearcher>(cell.gameObject).IsOne = boss.IsOne;
-			var collider = Add<CircleCollider2D>(cell.gameObject);
+			cell.gameObject.AddComponent<LandSearcher>().IsOne = boss.IsOne;
+			var collider = cell.gameObject.AddComponent<CircleCollider2D>();
 			collider.radius = 20;
 			collider.isTrigger = true;
 			cf.children[i / 2] = Go("cell", check.transform, x, y).transform;
 		}
-		var trigger = Add<EventTrigger>(Img("Btn", root.transform).gameObject);
+		var trigger = Img("Btn", root.transform).gameObject.AddComponent<EventTrigger>();
 		trigger.target = boss;
 		trigger.methods = new[] { "OnPointerDown", "OnPointerDrag", "OnPointerUp" };
 		boss.Btn = trigger.gameObject;
@@ -224,7 +220,7 @@ public static class Levels
 	static void JSPage()
 	{
 		var canvas = Scene();
-		var j = Add<JSPEvents>(canvas.gameObject);
+		var j = canvas.gameObject.AddComponent<JSPEvents>();
 		j.Score = Txt("Score", canvas);
 		j.BestScore = Txt("BestScore", canvas);
 		j.ResurgenceCount = Txt("ResurgenceCount", canvas);

@@ -169,7 +169,6 @@ namespace UnityEngine {
 		internal List<Transform> children = new List<Transform> ();
 
 		public Transform parent { get { return parentValue; } }
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index){
 			return children [index];
 		}
