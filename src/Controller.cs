@@ -431,8 +431,10 @@ public class Controller : MonoBehaviour {
 		ygna.transform.GetChild (0).gameObject.SetActive (true);
 		ygna.transform.GetChild (0).GetComponent<Animator> ().Play ("Light_anim");
 		Invoke ("disabler", 1);
-		Camera.main.GetComponent<AudioSource> ().clip = AC [6];
-		Camera.main.GetComponent<AudioSource> ().Play ();
+		if (PlayerPrefs.GetInt ("IsSoundOff") == 0) {
+			Camera.main.GetComponent<AudioSource> ().clip = AC [6];
+			Camera.main.GetComponent<AudioSource> ().Play ();
+		}
 	}
 
 	public void OnCloseBtnClicked(){

@@ -97,7 +97,8 @@ public class FirstPageEvents : MonoBehaviour
 
 		// The static flag outlives scene loads. The first load keeps this MusicPlayer across
 		// scenes, and every later return to this scene destroys its fresh copy so only one player
-		// exists.
+		// exists. Destroy takes effect only after this frame, so the copy is first deactivated,
+		// which keeps GameObject.Find below from returning it.
 		if(IsNotFirstTime ==false)
 		{
         DontDestroyOnLoad(MusicPlayer);
@@ -105,6 +106,7 @@ public class FirstPageEvents : MonoBehaviour
 		}
 		else
 		{
+			MusicPlayer.SetActive(false);
 			Destroy(MusicPlayer);
 		}
 
