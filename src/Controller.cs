@@ -183,7 +183,6 @@ public class Controller : MonoBehaviour {
 			PlayerPrefs.SetString ("Name" + i, land.name);
 			land.transform.localPosition = SearchersOriginalPositions [i];
 			land.GetComponent<LandSearcher> ().OriginalPosition = land.transform.position;
-			land.GetComponent<LandSearcher> ().OriginalPosition = land.transform.position;
 			KVS.Add (SearchersOriginalPositions [i], land);
 		}
 		// The current score is restored from the same key Eliminator writes after every cleared

@@ -123,7 +123,7 @@ public class JSPEvents : MonoBehaviour
 		{
 		Application.LoadLevel("GamePage");
 		// The score is stored so the continued game can resume from it.
-		PlayerPrefs.SetInt("Score", (int)score);
+		PlayerPrefs.SetInt("Score", score);
 		PlayerPrefs.SetInt("rtc", 1);
         SdkToU3d.Comment();
 		}
@@ -144,7 +144,7 @@ public class JSPEvents : MonoBehaviour
 	public void OnWatchAdsBtnClicked ()
 		{
 		Application.LoadLevel("GamePage");
-		PlayerPrefs.SetInt("Score", (int)score);
+		PlayerPrefs.SetInt("Score", score);
 		int restCount = PlayerPrefs.GetInt("ResurgenceCount", 5);
 		restCount--;
 		// At 0 the count becomes -1, which is never saved, so the stored value stays at 0.
