@@ -48,9 +48,9 @@ public class FirstPageEvents : MonoBehaviour
     public Image talent;
     public Image madman;
 
-    private List<Image> collector;
-    private List<Sprite> collector2;
-    private List<Sprite> collector3; 
+    private List<Image> badges;
+    private List<Sprite> cnBadgeSprites;
+    private List<Sprite> badgeSprites; 
     public GameObject TitleBg;
 
 	// Use this for initialization 
@@ -61,34 +61,34 @@ public class FirstPageEvents : MonoBehaviour
         MyClass.AdJustUILayoutOnIPhoneX(outLine, false);
         MyClass.isUseSdk = true;
         Input.multiTouchEnabled = false;
-        collector = new List<Image>();
-        collector2 = new List<Sprite>();
-        collector3 = new List<Sprite>();
+        badges = new List<Image>();
+        cnBadgeSprites = new List<Sprite>();
+        badgeSprites = new List<Sprite>();
 
         // The three lists must keep the same badge order: SpriteAssigner pairs them by index.
-        collector.Add(rookie);
-        collector.Add(senior);
-        collector.Add(bachelor);
-        collector.Add(master);
-        collector.Add(doctor);
-        collector.Add(talent);
-        collector.Add(madman);
+        badges.Add(rookie);
+        badges.Add(senior);
+        badges.Add(bachelor);
+        badges.Add(master);
+        badges.Add(doctor);
+        badges.Add(talent);
+        badges.Add(madman);
 
-        collector2.Add(CS.cn_rookie);
-        collector2.Add(CS.cn_senior);
-        collector2.Add(CS.cn_bachelor);
-        collector2.Add(CS.cn_master);
-        collector2.Add(CS.cn_doctor);
-        collector2.Add(CS.cn_talent);
-        collector2.Add(CS.cn_madman);
+        cnBadgeSprites.Add(CS.cn_rookie);
+        cnBadgeSprites.Add(CS.cn_senior);
+        cnBadgeSprites.Add(CS.cn_bachelor);
+        cnBadgeSprites.Add(CS.cn_master);
+        cnBadgeSprites.Add(CS.cn_doctor);
+        cnBadgeSprites.Add(CS.cn_talent);
+        cnBadgeSprites.Add(CS.cn_madman);
 
-        collector3.Add(CS.rookie);
-        collector3.Add(CS.senior);
-        collector3.Add(CS.bachelor);
-        collector3.Add(CS.master);
-        collector3.Add(CS.doctor);
-        collector3.Add(CS.talent);
-        collector3.Add(CS.madman);
+        badgeSprites.Add(CS.rookie);
+        badgeSprites.Add(CS.senior);
+        badgeSprites.Add(CS.bachelor);
+        badgeSprites.Add(CS.master);
+        badgeSprites.Add(CS.doctor);
+        badgeSprites.Add(CS.talent);
+        badgeSprites.Add(CS.madman);
         Application.targetFrameRate= 60;
 
         // Must run before the sound button setup below, because it can replace the four sound
@@ -247,11 +247,11 @@ public class FirstPageEvents : MonoBehaviour
         {
             if (Application.systemLanguage == SystemLanguage.ChineseSimplified)
             {
-                collector[j].sprite = collector2[j];
+                badges[j].sprite = cnBadgeSprites[j];
             }
             else
             {
-                collector[j].sprite = collector3[j];
+                badges[j].sprite = badgeSprites[j];
             }
 
         }
