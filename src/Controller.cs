@@ -41,12 +41,12 @@ public class Controller : MonoBehaviour {
 		// the six angles, 0 to 300 degrees (Random.Range with ints excludes its upper bound).
 		get{
 			GameObject tmp = null;
-			float[] ref_vec = new float[]{ 0, 60, 120, 180, 240, 300 };
+			float[] angles = new float[]{ 0, 60, 120, 180, 240, 300 };
 			int num = Random.Range (0, 8);
 			tmp = Instantiate (Prefabs [num]);
 			if (num != 0) {
-				int re_vec_num = Random.Range (0, 6);
-				tmp.transform.localRotation = Quaternion.Euler (new Vector3 (0, 0, ref_vec [re_vec_num]));
+				int angleIndex = Random.Range (0, 6);
+				tmp.transform.localRotation = Quaternion.Euler (new Vector3 (0, 0, angles [angleIndex]));
 			}
 			tmp.transform.SetParent (transform);
 			tmp.transform.localScale = Vector3.one;
@@ -261,11 +261,11 @@ public class Controller : MonoBehaviour {
 				PlayerPrefs.SetInt ("rotation" + i,(int)_kvs[vec[i]].transform.rotation.eulerAngles.z);
 				// A temporary child converts the local slot position into the world position that
 				// iTween.MoveTo and OriginalPosition expect.
-				GameObject nttm = new GameObject ();
-				nttm.transform.SetParent (transform);
-				nttm.transform.localPosition = vec [i];
-				Vector3 dest = nttm.transform.position;
-				Destroy (nttm);
+				GameObject slot = new GameObject ();
+				slot.transform.SetParent (transform);
+				slot.transform.localPosition = vec [i];
+				Vector3 dest = slot.transform.position;
+				Destroy (slot);
 				iTween.MoveTo (_kvs [vec [i]], dest, 1);
 
 				_kvs [vec [i]].GetComponent<LandSearcher> ().OriginalPosition = dest;
@@ -273,11 +273,11 @@ public class Controller : MonoBehaviour {
 			}
 		}
 		//seek a new land from arry and instantiate it,let it be the last element of landsearchers
-		GameObject nttm1 = new GameObject ();
-		nttm1.transform.SetParent (transform);
-		nttm1.transform.localPosition = vec [vec.Length - 1];
-		Vector3 dest1 = nttm1.transform.position;
-		Destroy (nttm1);
+		GameObject lastSlot = new GameObject ();
+		lastSlot.transform.SetParent (transform);
+		lastSlot.transform.localPosition = vec [vec.Length - 1];
+		Vector3 dest1 = lastSlot.transform.position;
+		Destroy (lastSlot);
 		_kvs [vec [vec.Length - 1]] = _gameobject;
 
 		// Slot 2 in the saved keys is always the last slot, matching vec.Length - 1 for the three
@@ -445,10 +445,10 @@ public class Controller : MonoBehaviour {
 	private void Failed_Or_win(){
 		NoMoreValid.transform.SetAsLastSibling ();
 		Vector3 previousPos = NoMoreValid.transform.position;
-		Vector3[] article = new Vector3[]{ previousPos
+		Vector3[] path = new Vector3[]{ previousPos
 			,transform.position + Vector3.down *20};
 		iTween.MoveTo (NoMoreValid,iTween.Hash(
-			"path",article,
+			"path",path,
 			"time",0.5f,
 			"easetype",iTween.EaseType.easeOutElastic,
 			"Delay",0.5f));
