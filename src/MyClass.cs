@@ -42,22 +42,22 @@ public class MyClass : MonoBehaviour {
 		// These are the defaults for keys that are absent. ResurgenceCount falls back to 5, and
 		// flag uses -1 to mean it was not stored.
 		int soundoff = 0;
-		int temp=0;
+		int bestScore=0;
 		int rtc=0;
-		int temp1=5;
+		int resurgenceCount=5;
 		string Achievement = "";
 		int flag=-1;
 		if(PlayerPrefs.HasKey("IsSoundOff")){
 			soundoff=PlayerPrefs.GetInt("IsSoundOff");
 		}
 		if(PlayerPrefs.HasKey("BestScore")){
-			temp=PlayerPrefs.GetInt("BestScore");
+			bestScore=PlayerPrefs.GetInt("BestScore");
 		}
 		if(PlayerPrefs.HasKey("rtc")){
 			rtc=PlayerPrefs.GetInt("rtc");
 		}
 		if (PlayerPrefs.HasKey ("ResurgenceCount")) {
-			temp1 = PlayerPrefs.GetInt ("ResurgenceCount");
+			resurgenceCount = PlayerPrefs.GetInt ("ResurgenceCount");
 		}
 		if (PlayerPrefs.HasKey ("Achievement")) {
 			Achievement=PlayerPrefs.GetString ("Achievement");
@@ -68,10 +68,10 @@ public class MyClass : MonoBehaviour {
 		// Every kept value is read before this call, because DeleteAll wipes them all, progress
 		// cells included.
 		PlayerPrefs.DeleteAll();
-		PlayerPrefs.SetInt("BestScore",temp);
+		PlayerPrefs.SetInt("BestScore",bestScore);
 		PlayerPrefs.SetInt("IsSoundOff", soundoff);
 		PlayerPrefs.SetInt("rtc",rtc);
-		PlayerPrefs.SetInt("ResurgenceCount", temp1);
+		PlayerPrefs.SetInt("ResurgenceCount", resurgenceCount);
 		PlayerPrefs.SetString("Achievement", Achievement);
 		// flag is written back only if it existed, so an absent key stays absent.
 		if (flag != -1) {
